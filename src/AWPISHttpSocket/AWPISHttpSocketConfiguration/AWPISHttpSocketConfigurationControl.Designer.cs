@@ -161,6 +161,7 @@ namespace SelvoVan.AWPISHttpSocket.AWPISHttpSocketConfiguration
             this.toolTip.SetToolTip(this.numericTextBoxReconnectFrequency, resources.GetString("numericTextBoxReconnectFrequency.ToolTip"));
             this.numericTextBoxReconnectFrequency.Value = int.MinValue;
             this.numericTextBoxReconnectFrequency.TextChanged += new System.EventHandler(this.OnValueChanged);
+            this.numericTextBoxReconnectFrequency.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBoxReconnectDelay_KeyPress);
             // 
             // numericTextBoxPort
             // 
@@ -175,6 +176,7 @@ namespace SelvoVan.AWPISHttpSocket.AWPISHttpSocketConfiguration
             this.toolTip.SetToolTip(this.numericTextBoxPort, resources.GetString("numericTextBoxPort.ToolTip"));
             this.numericTextBoxPort.Value = int.MinValue;
             this.numericTextBoxPort.TextChanged += new System.EventHandler(this.OnPortChanged);
+            this.numericTextBoxPort.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBoxPort_KeyPress);
             // 
             // buttonTestServer
             // 

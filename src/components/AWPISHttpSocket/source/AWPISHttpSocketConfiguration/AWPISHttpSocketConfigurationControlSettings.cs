@@ -10,8 +10,8 @@ namespace SelvoVan.AWPISHttpSocket.AWPISHttpSocketConfiguration
     [DefaultSettingValue("75")]
     public int SplitContainerDistance
     {
-      get { return ((int)(this["splitContainerDistance"])); }
-      set { this["splitContainerDistance"] = value; }
+      get { return ((int)(this["SplitContainerDistance"])); }
+      set { this["SplitContainerDistance"] = value; }
     }
   }
 }
